@@ -254,9 +254,8 @@ namespace ZenroZa.UI.Input {
 
 								case ParseOps.GetCommand:
 									pmtToken.Command = macroText.Substring(tPos0, mPos - tPos0);
-									// handledTextBegin is set only by BeginText, yet it is read
-									// here for commands. If a text block sets it, the next command
-									// name keeps its surrounding spaces.
+									// handledTextBegin belongs to the text block, which clears it
+									// in GetText, so a command name is always trimmed here.
 									if(handledTextBegin) {
 										handledTextBegin = false;
 									} else {
@@ -295,6 +294,7 @@ namespace ZenroZa.UI.Input {
 									// exactly, without trimming.
 									skipLength = ctEnd.Length;
 									pmtToken.Command = macroText.Substring(tPos0, mPos - tPos0);
+									handledTextBegin = false;
 									break;
 
 								case ParseOps.GetUnknown:

@@ -1,0 +1,13 @@
+namespace ZenroZa.UI.Input
+{
+    public enum PIHookTypes
+    {
+        App,
+        KeyboardApp,
+        KeyboardForm,
+        KeyboardControl,
+        MouseApp,
+        MouseForm,
+        MouseControl
+    }
+}

@@ -1,0 +1,7 @@
+namespace ZenroZa.UI.Input
+{
+    public enum PInputTextTypes
+    {
+        Plain
+    }
+}
