@@ -41,7 +41,7 @@ namespace ZenroZa.UI.Input.Tests
             Assert.True(PInputUtils.ContainsString("Hello World", "WORLD", true));
             Assert.False(PInputUtils.ContainsString("Hello World", "WORLD", false));
             Assert.False(PInputUtils.ContainsString("Hello", "", true));
-            Assert.True(PInputUtils.StartsWith("Control", "ctrl".Substring(0, 1)));
+            Assert.True(PInputUtils.StartsWith("Control", "CON"));
             Assert.False(PInputUtils.StartsWith("Control", ""));
             Assert.True(PInputUtils.StringsAreEqual(null, ""));
             Assert.True(PInputUtils.StringsAreEqual("LEFT", "left"));
