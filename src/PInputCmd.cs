@@ -27,7 +27,7 @@ namespace ZenroZa.UI.Input
             }
 
             // "left 3": the name, then the repeat count after the suffix separator.
-            string command = (token.Command == null ? "" : token.Command);
+            string command = token.Command;
             string csufSep = PInputText.Current.CommandSuffixSeparator;
             if (csufSep == null || csufSep.Length == 0) csufSep = " ";
             int sepPos = command.IndexOf(csufSep);
