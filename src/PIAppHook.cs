@@ -106,7 +106,7 @@ namespace ZenroZa.UI.Input
 			// Bit 24 of the key message lParam is the extended-key flag. When it is set,
 			// crossThreaded becomes true and global is reset to false, so global is always false
 			// past this point. crossThreaded is not read again in this method.
-			bool global = ((m.LParam.ToInt32() & 0x1000000) > 0);
+			bool global = ((m.LParam.ToInt64() & 0x1000000) > 0);
 			if (global)
 			{
 				crossThreaded = true;
@@ -124,8 +124,8 @@ namespace ZenroZa.UI.Input
 			// Key data
 			int vkeyInt = m.Msg;
 			bool isDown = (vkeyInt == WM_KEYDOWN || vkeyInt == WM_SYSKEYDOWN);	// WM_KEYDOWN: not pressing a system key, WM_SYSKEYDOWN: pressing a system key at the same time
-			int wparam = m.WParam.ToInt32();	// virtual key
-			IntPtr lparam = m.LParam;			// additional message-dependent info
+			int wparam = unchecked((int)m.WParam.ToInt64());	// virtual key
+			int lparam = unchecked((int)m.LParam.ToInt64());	// additional message-dependent info
 
 			// Raw events
             if (RawEventSubscribed)
