@@ -122,8 +122,8 @@ namespace ZenroZa.UI.Input
             bool handled = false;
 
 			// Key data
-			int vkeyInt = m.Msg;
-			bool isDown = (vkeyInt == WM_KEYDOWN || vkeyInt == WM_SYSKEYDOWN);	// WM_KEYDOWN: not pressing a system key, WM_SYSKEYDOWN: pressing a system key at the same time
+			int msg = m.Msg;
+			bool isDown = (msg == WM_KEYDOWN || msg == WM_SYSKEYDOWN);	// WM_KEYDOWN: not pressing a system key, WM_SYSKEYDOWN: pressing a system key at the same time
 			int wparam = unchecked((int)m.WParam.ToInt64());	// virtual key
 			int lparam = unchecked((int)m.LParam.ToInt64());	// additional message-dependent info
 
@@ -133,13 +133,13 @@ namespace ZenroZa.UI.Input
                 // A raw subscriber that reports the message as handled stops all further
                 // translation and dispatch. The same true value is then returned, so the message
                 // filter swallows the message.
-                handled = RaiseRawEvent(wparam, vkeyInt, (int)lparam);
+                handled = RaiseRawEvent(wparam, msg, (int)lparam);
             }
 
 			if (!handled)
 			{
 				// Key events
-				switch (vkeyInt)
+				switch (msg)
 				{
 					case WM_KEYDOWN:
 					case WM_KEYUP:
@@ -314,7 +314,7 @@ namespace ZenroZa.UI.Input
 
 											if (kh.EnabledRawEvents)
 												// calls out only, if event has been subscribed
-												handled = kh.RaiseRawEvent(wparam, vkeyInt, (int)lparam);
+												handled = kh.RaiseRawEvent(wparam, msg, (int)lparam);
 
 											// handled can be true here only from this hook's raw
 											// event, because an earlier true would already have
@@ -388,15 +388,15 @@ namespace ZenroZa.UI.Input
 						// see also
 						//	http://support.microsoft.com/default.aspx?scid=kb;en-us;Q159734&ID=KB;EN-US;Q159734
 						// for configuring horizontal scrolling wheel
-						if ((vkeyInt >= 0x0200/*WM_MOUSEFIRST*/ && vkeyInt <= 0x020A/*WM_MOUSEWHEEL*/) &&
+						if ((msg >= 0x0200/*WM_MOUSEFIRST*/ && msg <= 0x020A/*WM_MOUSEWHEEL*/) &&
 							(PIMouse.EnabledEvents))
 						{
 							// One args object is threaded through all hooks. GetMouseEventArgs
 							// receives the previous object, which lets hooks share it.
 							PIMouseEventArgs me = null;
 
-							PIMouseEventTypes megatype = PIMouseEventTypes.None;
-							int megacount = -1;
+							PIMouseEventTypes sharedEventType = PIMouseEventTypes.None;
+							int sharedClicks = -1;
 							foreach (PIMouseAppHook mh in m_MouseHooks)
 							{
 								if (mh.Enabled)
@@ -436,7 +436,7 @@ namespace ZenroZa.UI.Input
 
 									if (mh.EnabledRawEvents)
 										// calls out only, if event has been subscribed
-										handled = mh.RaiseRawEvent(wparam, vkeyInt, (int)lparam);
+										handled = mh.RaiseRawEvent(wparam, msg, (int)lparam);
 
 									if (handled)
 										// event handled by user
@@ -457,15 +457,15 @@ namespace ZenroZa.UI.Input
 									//
 									// in other words: if mh1 wants to get only Click events, it should not
 									// affect mh2 that listens for, say, MouseMove
-									if (megacount < 0)
+									if (sharedClicks < 0)
 									{
-										if (!mh.EventOccurred(me, vkeyInt, wparam))
+										if (!mh.EventOccurred(me, msg, wparam))
 											break;
-										megatype = me.EventType;
-										megacount = me.Clicks;
+										sharedEventType = me.EventType;
+										sharedClicks = me.Clicks;
 									}
 									else
-										me.Reset(megatype, megacount);
+										me.Reset(sharedEventType, sharedClicks);
 
 
 									PIMouseEventTypes enabledEventTypes = mh.EnabledEventTypes;
@@ -488,8 +488,8 @@ namespace ZenroZa.UI.Input
 									{
 										// Fresh args are fetched before ClickEventOccurred. This
 										// keeps the Down args already raised from being altered.
-										// megatype and megacount stay fixed for the hooks that
-										// follow.
+										// sharedEventType and sharedClicks stay fixed for the hooks
+										// that follow.
 										me = mh.GetMouseEventArgs(me);
 										mh.ClickEventOccurred(me, (enabledEventTypes & PIMouseEventTypes.DoubleClick) != 0);
 
@@ -587,16 +587,16 @@ namespace ZenroZa.UI.Input
 						m_KeyboardHooks.Add(keyHook);
 					else
 					{
-						// isNone is true when the new hook has the App flag. Such a hook goes in
+						// hasApp is true when the new hook has the App flag. Such a hook goes in
 						// before the first hook lacking App. Otherwise the hook goes in before the
 						// first hook having Control.
-						bool isNone = (scope & PIHookScopes.App) != 0;
+						bool hasApp = (scope & PIHookScopes.App) != 0;
 
 						int i = 0;
 						for (int c = m_KeyboardHooks.Count; i < c; i++)
 						{
 							PIKeyboardAppHook kh = (PIKeyboardAppHook)m_KeyboardHooks[i];
-							if (isNone)
+							if (hasApp)
 							{
 								if ((kh.Scope & PIHookScopes.App) == 0)
 									break;
@@ -648,20 +648,20 @@ namespace ZenroZa.UI.Input
 						m_MouseHooks.Add(mouseHook);
 					else
 					{
-						bool isNone = (scope & PIHookScopes.App) != 0;
+						bool hasApp = (scope & PIHookScopes.App) != 0;
 
 						int i = 0;
 						for (int c = m_MouseHooks.Count; i < c; i++)
 						{
-							PIMouseAppHook kh = (PIMouseAppHook)m_MouseHooks[i];
-							if (isNone)
+							PIMouseAppHook mh = (PIMouseAppHook)m_MouseHooks[i];
+							if (hasApp)
 							{
-								if ((kh.Scope & PIHookScopes.App) == 0)
+								if ((mh.Scope & PIHookScopes.App) == 0)
 									break;
 							}
 							else
 							{
-								if ((kh.Scope & PIHookScopes.Control) != 0)
+								if ((mh.Scope & PIHookScopes.Control) != 0)
 									break;
 							}
 						}
