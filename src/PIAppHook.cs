@@ -102,14 +102,11 @@ namespace ZenroZa.UI.Input
 
 		public virtual bool PreFilterMessage(ref Message m)
 		{
-			bool crossThreaded = false;
-			// Bit 24 of the key message lParam is the extended-key flag. When it is set,
-			// crossThreaded becomes true and global is reset to false, so global is always false
-			// past this point. crossThreaded is not read again in this method.
+			// Bit 24 of the key message lParam is the extended-key flag. When it is set, global
+			// is reset to false, so global is always false past this point.
 			bool global = ((m.LParam.ToInt64() & 0x1000000) > 0);
 			if (global)
 			{
-				crossThreaded = true;
 				global = false;
 			}
 
@@ -133,7 +130,7 @@ namespace ZenroZa.UI.Input
                 // A raw subscriber that reports the message as handled stops all further
                 // translation and dispatch. The same true value is then returned, so the message
                 // filter swallows the message.
-                handled = RaiseRawEvent(wparam, msg, (int)lparam);
+                handled = RaiseRawEvent(wparam, msg, lparam);
             }
 
 			if (!handled)
@@ -314,7 +311,7 @@ namespace ZenroZa.UI.Input
 
 											if (kh.EnabledRawEvents)
 												// calls out only, if event has been subscribed
-												handled = kh.RaiseRawEvent(wparam, msg, (int)lparam);
+												handled = kh.RaiseRawEvent(wparam, msg, lparam);
 
 											// handled can be true here only from this hook's raw
 											// event, because an earlier true would already have
@@ -353,7 +350,7 @@ namespace ZenroZa.UI.Input
 											// not seem to be necessary). 
 											// Another idea would be to compare with last KeyDown even, which
 											// did not have its matching KeyPress event raised.
-											if (((enabledEventTypes & Input.PIKeyEventTypes.Press) != 0) &&
+											if (((enabledEventTypes & PIKeyEventTypes.Press) != 0) &&
 												isDown && !PIKeyboard.IsModiferKey(vkey))
 											{
 												PIKeyEventArgs kea = kh.GetKeyEventArgs();
@@ -436,7 +433,7 @@ namespace ZenroZa.UI.Input
 
 									if (mh.EnabledRawEvents)
 										// calls out only, if event has been subscribed
-										handled = mh.RaiseRawEvent(wparam, msg, (int)lparam);
+										handled = mh.RaiseRawEvent(wparam, msg, lparam);
 
 									if (handled)
 										// event handled by user
@@ -872,7 +869,7 @@ namespace ZenroZa.UI.Input
 		{
 			// The low four bits hold the event type. The Handled bit, 0x10, lies outside the mask,
 			// so marking an event handled never changes its EventType.
-			get { return (PIKeyEventTypes)(((short)m_Flags) & ((short)Flags.EventTypes)); }
+			get { return (PIKeyEventTypes)(m_Flags & Flags.EventTypes); }
 		}
 
 		/// <summary>
@@ -892,13 +889,13 @@ namespace ZenroZa.UI.Input
 		/// <value>True if handled, otherwise false.</value>
 		public override bool							Handled
 		{
-			get { return ((((short)m_Flags) & ((short)Flags.Handled)) != 0); }
+			get { return ((m_Flags & Flags.Handled) != 0); }
 			set
 			{
 				if (value)
-					m_Flags |= (Flags)Flags.Handled;
+					m_Flags |= Flags.Handled;
 				else
-					m_Flags &= (Flags)~Flags.Handled;
+					m_Flags &= ~Flags.Handled;
 			}
 		}
 
@@ -985,7 +982,7 @@ namespace ZenroZa.UI.Input
 			m_KeyChar = c;
 			// This assignment replaces every flag, Handled included, with the type bits. Each
 			// PIKeyEventTypes value must fit in the low four bits, or it would spill into Handled.
-			m_Flags = (Flags)(uint)type;
+			m_Flags = (Flags)type;
 			// Handled is set after the flags are overwritten, so a reused args object always
 			// starts unhandled.
 			Handled = false;

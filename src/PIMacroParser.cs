@@ -62,8 +62,8 @@ namespace ZenroZa.UI.Input {
 
 		protected virtual PIMacroToken[] ParseMacroText(string macroText) {
 			PIMacroToken[] arrPMT = null;
-			const char CR = (char)0xD;
-			const char LF = (char)0xA;
+			const char CR = '\r';
+			const char LF = '\n';
 
 			int macroLength = (macroText == null? 0 : macroText.Length);
 			if(macroLength > 0) {
@@ -299,7 +299,7 @@ namespace ZenroZa.UI.Input {
 
 								case ParseOps.GetUnknown:
 									pmtToken.Command = macroText.Substring(tPos0, mPos - tPos0).Trim();
-									if (alCmds == null) alCmds = new System.Collections.ArrayList();
+									if (alCmds == null) alCmds = new ArrayList();
 									alCmds.Add(pmtToken);
 									pmtToken = null;
 									break;
@@ -311,7 +311,7 @@ namespace ZenroZa.UI.Input {
 									if(tPos0 >= 0) {
 										pmtToken.OriginalText = pmtToken.Command = macroText.Substring(tPos0, mPos - tPos0);
 									}
-									if (alCmds == null) alCmds = new System.Collections.ArrayList();
+									if (alCmds == null) alCmds = new ArrayList();
 									alCmds.Add(pmtToken);
 									break;
 							}
@@ -384,8 +384,8 @@ namespace ZenroZa.UI.Input {
 								pcPos = -1;
 							}
 							psState = ParseStates.Between;
-							if (alCmds == null) alCmds = new System.Collections.ArrayList();
-							// Trim most of the prefixes.
+							if (alCmds == null) alCmds = new ArrayList();
+							// Trim the prefixes.
 							if(pmtToken.Prefix1 != null) pmtToken.Prefix1 = pmtToken.Prefix1.Trim();
 							if(pmtToken.Prefix2 != null) pmtToken.Prefix2 = pmtToken.Prefix2.Trim();
 							if(pmtToken.Prefix3 != null) pmtToken.Prefix3 = pmtToken.Prefix3.Trim();
@@ -411,7 +411,7 @@ namespace ZenroZa.UI.Input {
 						tPos0 = 0;
 					}
 					pmtToken.Command = macroText.Substring(tPos0, mPos - tPos0).Trim();
-					if (alCmds == null) alCmds = new System.Collections.ArrayList();
+					if (alCmds == null) alCmds = new ArrayList();
 					alCmds.Add(pmtToken);
 				}
 

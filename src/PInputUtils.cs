@@ -171,7 +171,7 @@ namespace ZenroZa.UI.Input
 			{ 
 				char ch = text[i]; 
 				if (Char.IsDigit(ch)) 
-					dotNr = dotNr * 10 + (int)(ch - '0'); 
+					dotNr = dotNr * 10 + (ch - '0'); 
 				else if (ch == '.') { 
 					// Digits after the first dot are dropped, not rounded: "7.9" gives 7.
 					break; 
