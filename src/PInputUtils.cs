@@ -164,14 +164,14 @@ namespace ZenroZa.UI.Input
 	
 		public static int TextToInt(string text) 
 		{ 
-			int dotNr = 0; 
+			int wholeNr = 0; 
 			int sgn = 1; 
 			int len = (text == null ? 0 : text.Length);
 			for (int i = 0; i < len; i++) 
 			{ 
 				char ch = text[i]; 
 				if (Char.IsDigit(ch)) 
-					dotNr = dotNr * 10 + (ch - '0'); 
+					wholeNr = wholeNr * 10 + (ch - '0'); 
 				else if (ch == '.') { 
 					// Digits after the first dot are dropped, not rounded: "7.9" gives 7.
 					break; 
@@ -179,7 +179,7 @@ namespace ZenroZa.UI.Input
 				else if (ch == '-') 
 					sgn = -1; 
 			} 
-			return dotNr * sgn; 
+			return wholeNr * sgn; 
 		}
 	}
 }
